@@ -53,7 +53,7 @@ public class AnimalPointer : MonoBehaviour {
 				angle -= 90*Mathf.Deg2Rad;
 
 				float cos = Mathf.Cos(angle);
-				float sin = Mathf.Sin(angle);				
+				float sin = -Mathf.Sin(angle);				
 				
 				screenPos = screenCenter + new Vector3(sin * 150, cos * 150, 0);
 

@@ -37,8 +37,6 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 
 	string levelName;
 
-	bool howlClicked = false;
-
 	// Use this for initialization
 	void Start () {
 		MSState = GameObject.Find("HUDCamera").GetComponent<MusicSoundState>();
@@ -179,11 +177,9 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 
 	void HowlButtonFunction(GameObject Sender)
 	{
-		// The first tap plays the howl. howlClicked is only cleared by a later tap made after the
-		// howl animation has stopped.
-		if(!howlClicked)
+		// A tap plays the howl unless one is playing; a tap during the howl does nothing.
+		if(!player.animation.IsPlaying("howl"))
 		{
-			howlClicked = true;
 			MSState.AudioCheckSound(1);
 			player.animation.Stop();
 			player.animation.Play("howl");
@@ -192,10 +188,6 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 			// control back when it ends.
 			animationStateCheck = false;
 			changeAnimationState(animationStateCheck);
-		}
-		else if (!player.animation.IsPlaying("howl") && howlClicked) 
-		{
-			howlClicked = false;
 		}
 	}
 
