@@ -205,7 +205,8 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 		foreach(GameObject objects in holder)
 		{
 
-			if (objects.tag == "doDestroy")
+			// A child destroyed with its tagged parent earlier in the loop reads null here.
+			if (objects != null && objects.tag == "doDestroy")
 			{
 				DestroyImmediate(objects);
 				Destroy(objects);

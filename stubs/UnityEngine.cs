@@ -17,6 +17,15 @@ namespace UnityEngine
 		public string name;
 		internal bool kept, destroyed;
 
+		/// <summary>As in Unity, a destroyed object equals null.</summary>
+		public static bool operator ==(Object a, Object b) { return ReferenceEquals(a, b) || (ReferenceEquals(a, null) || a.destroyed) && (ReferenceEquals(b, null) || b.destroyed); }
+
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+		public override bool Equals(object o) { return base.Equals(o); }
+
+		public override int GetHashCode() { return base.GetHashCode(); }
+
 		public static void Destroy(Object obj) { DestroyImmediate(obj); }
 
 		public static void Destroy(Object obj, float t) { Application.destroys.Add((obj, Time.time + t)); }
@@ -27,7 +36,7 @@ namespace UnityEngine
 				return;
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
-			if(go == null)
+			if(go is null)
 			{
 				((Component)obj).gameObject.components.Remove((Component)obj);
 				return;
@@ -85,8 +94,14 @@ namespace UnityEngine
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		internal bool active = true;
-		public string tag = "Untagged";
+		string tagName = "Untagged";
 		public Transform transform;
+
+		public string tag
+		{
+			get { if(destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it."); return tagName; }
+			set { tagName = value; }
+		}
 
 		public GameObject(string name)
 		{
@@ -135,6 +150,11 @@ namespace UnityEngine
 			if(!received)
 				Application.Log("SendMessage " + methodName + " has no receiver!");
 		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public class Component : Object

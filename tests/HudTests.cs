@@ -30,8 +30,10 @@ public class HudTests : Play {
 		Assert.Equal(frozen, Label());
 		Has(Run("tap homeNoButton"), "homePopup hidden", "howlButton shown", "pauseButton shown");
 
+		new GameObject("drop") { tag = "doDestroy" }.transform.parent = GameObject.Find("redBlood").transform;
 		Has(Run("tap inGameHomeButton", "tap homeYesButton"), "loadingScreen shown");
 		Assert.Null(GameObject.Find("redBlood"));
+		Assert.Null(GameObject.Find("drop"));
 		Has(Run("wait 1.1"), "scene Splash loaded");
 	}
 
