@@ -15,8 +15,7 @@ public class WolfSelectionBehaviour : MonoBehaviour {
 	public GameObject loadingScreen;
 	
 	/// <summary>
-	/// Starts at 1 to match the STANDARD_WOLF_A texture set in Start. wolfNumber is not written
-	/// until an arrow is tapped.
+	/// Starts at 1 to match the STANDARD_WOLF_A texture and the wolfNumber set in Start.
 	/// </summary>
 	int curText = 1;
 	public int totalText = 3;
@@ -32,6 +31,7 @@ public class WolfSelectionBehaviour : MonoBehaviour {
 		prevButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(prevBtnFunction);
 		playButton		.GetComponent<DialogButton>().TouchDown_Click_Event		+= new System.Action<GameObject>(playFunction);
 
+		StaticVariables.wolfNumber = 1;
 		wolfText.transform.renderer.material.mainTexture = (Texture) Resources.Load ("Animals/STANDARD WOLF/TEXTURES/STANDARD_WOLF_A", typeof(Texture));
 	}
 	
