@@ -124,7 +124,7 @@ public class AnimalHit : MonoBehaviour {
 				// Scaled-time order: stop tween 0.1, death 0.4, splash 0.6, blood 0.8, idle 0.85,
 				// howl 1.5, resume 2.2.
 				Invoke("playerChangeAnimation", 0.85f);
-				Invoke("playerChaneAni", 1.5f);
+				Invoke("playerHowlAnimation", 1.5f);
 				
 				Invoke("bloodFall",0.8f);
 				Invoke("resumeGame", 2.2f);
@@ -170,7 +170,7 @@ public class AnimalHit : MonoBehaviour {
 		Player.animation.Play("idleLookAround");
 	}
 
-	void playerChaneAni()
+	void playerHowlAnimation()
 	{
 		MSState.AudioCheckSound(1);
 		Player.animation.Play("howl");
@@ -214,8 +214,8 @@ public class AnimalHit : MonoBehaviour {
 		if(!Jump)
 			return;
 		
-		Vector3 maxNumber = Player.collider.ClosestPointOnBounds(ani.transform.position);
-		float temp = Vector3.Distance(Player.transform.position, maxNumber);
+		Vector3 closestPoint = Player.collider.ClosestPointOnBounds(ani.transform.position);
+		float temp = Vector3.Distance(Player.transform.position, closestPoint);
 
 		// temp is the gap from the wolf's pivot to its bounds toward the animal. If that is 1.5,
 		// the lunge stops at 4.6 units.
