@@ -43,15 +43,15 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 
 		pauseButton				.GetComponent<DialogButton>().TouchDown_Click_Event		+= new System.Action<GameObject>(pauseButtonFunction);
 		inGameHomeButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(homeButtonClickFunction);
-		completeHomeButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(playButtonFunction);
+		completeHomeButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(goHomeFunction);
 		completeNextButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(NextButtonFunction);
-		overHomeButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(playButtonFunction);
+		overHomeButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(goHomeFunction);
 		overRetryButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(RetryButtonFunction);
 		pauseRetryButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(RetryButtonFunction);
-		pauseHomeButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(playButtonFunction);
+		pauseHomeButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(goHomeFunction);
 		pauseResumeButton		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(ResumeButtonFunction);
 		pauseMusicToggle		.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(musicToggleFunction);
-		homeYesButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(playButtonFunction);
+		homeYesButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(goHomeFunction);
 		homeNoButton			.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(ResumeButtonFunction);
 		howlButton				.GetComponent<DialogButton>().TouchDown_Click_Event 	+= new System.Action<GameObject>(HowlButtonFunction);
 	}
@@ -112,7 +112,7 @@ public class GamePlayTapBehaviour : MonoBehaviour {
 		}
 	}
 
-	void playButtonFunction(GameObject Sender)
+	void goHomeFunction(GameObject Sender)
 	{
 		MSState.buttonClickSound();
 		// Removes every object tagged "doDestroy" before the scene changes.
