@@ -33,15 +33,15 @@ public class LevelSelectionBehaviour : MonoBehaviour {
 		checkLevels();
 
 		// levels needs at least MaxLevels entries. Tagging keeps the zero-based index, so
-		// LFunction adds 1.
+		// levelButtonFunction adds 1.
 		for(int i = 0; i <= StaticVariables.MaxLevels-1; i++)
 		{
-			DialogButton _fb = levels[i].gameObject.GetComponent<DialogButton>();
+			DialogButton levelButton = levels[i].gameObject.GetComponent<DialogButton>();
 			
-			if (_fb != null)
+			if (levelButton != null)
 			{
-				_fb.TouchDown_Click_Event += new System.Action<GameObject>(LFunction);
-				_fb.Tagging = i;
+				levelButton.TouchDown_Click_Event += new System.Action<GameObject>(levelButtonFunction);
+				levelButton.Tagging = i;
 			}
 
 
@@ -75,7 +75,7 @@ public class LevelSelectionBehaviour : MonoBehaviour {
 		}
 	}
 
-	void LFunction(GameObject sender)
+	void levelButtonFunction(GameObject sender)
 	{
 		StaticVariables.currentLevel = sender.gameObject.GetComponent<DialogButton>().Tagging + 1;
 		print("Level Tag "+StaticVariables.currentLevel);
