@@ -7,7 +7,6 @@ public class GroundAnimal : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		controller = new CharacterController();
 		controller = this.gameObject.GetComponent<CharacterController>();
 	}
 	
