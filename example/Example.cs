@@ -107,9 +107,9 @@ public static class Example {
 		else if(scene == "LevelSelection")
 		{
 			LevelSelectionBehaviour selection = Make("LevelSelection", null, typeof(LevelSelectionBehaviour)).GetComponent<LevelSelectionBehaviour>();
-			selection.levels = new GameObject[10];
-			selection.locks = new GameObject[9];
-			for(int i = 0; i < 10; i++)
+			selection.levels = new GameObject[StaticVariables.MaxLevels];
+			selection.locks = new GameObject[StaticVariables.MaxLevels - 1];
+			for(int i = 0; i < StaticVariables.MaxLevels; i++)
 			{
 				selection.levels[i] = Make("L" + (i + 1), null, typeof(DialogButton));
 				selection.levels[i].SetActive(false);
